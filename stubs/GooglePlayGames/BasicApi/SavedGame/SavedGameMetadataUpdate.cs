@@ -1,0 +1,33 @@
+// Stand-in for Google Play Games: the changes a commit makes to a saved game's metadata.
+using System;
+
+namespace GooglePlayGames.BasicApi.SavedGame
+{
+    public class SavedGameMetadataUpdate
+    {
+        public TimeSpan? UpdatedPlayedTime;
+        public string UpdatedDescription;
+
+        public class Builder
+        {
+            SavedGameMetadataUpdate update = new SavedGameMetadataUpdate();
+
+            public Builder WithUpdatedPlayedTime(TimeSpan playedTime)
+            {
+                update.UpdatedPlayedTime = playedTime;
+                return this;
+            }
+
+            public Builder WithUpdatedDescription(string description)
+            {
+                update.UpdatedDescription = description;
+                return this;
+            }
+
+            public SavedGameMetadataUpdate Build()
+            {
+                return update;
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for TextMesh Pro: the world-space text component.
+using UnityEngine;
+
+namespace TMPro
+{
+    public class TextMeshPro : Behaviour
+    {
+        public string text;
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for TextMesh Pro: the Canvas text component.
+using UnityEngine;
+
+namespace TMPro
+{
+    public class TextMeshProUGUI : Behaviour
+    {
+        public string text;
+    }
+}

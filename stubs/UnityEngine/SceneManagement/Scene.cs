@@ -1,0 +1,19 @@
+// Stand-in for the Unity engine: a loaded scene.
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        internal int handle;
+
+        internal Scene(string name, int buildIndex, int handle)
+        {
+            this.name = name;
+            this.buildIndex = buildIndex;
+            this.handle = handle;
+        }
+
+        public string name { get; }
+
+        public int buildIndex { get; }
+    }
+}
