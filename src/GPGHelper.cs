@@ -105,6 +105,7 @@ public class GPGHelper : MonoBehaviour
     public void Logout()
     {
         PlayGamesPlatform.Instance.SignOut();
+        GameplayController.instance.LogoutSuccess();
     }
 
     /// <summary>

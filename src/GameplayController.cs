@@ -160,6 +160,7 @@ public class GameplayController : MonoBehaviour
         if (releaseStat)
         {
             DisableEnableFunctioningUI(false);
+            OfferTitle();
         }
         else
         {
@@ -192,6 +193,11 @@ public class GameplayController : MonoBehaviour
 
     private void Update()
     {
+        if (PlayerPersistntData.Instance.isStarted)
+        {
+            timeInStage += Time.deltaTime;
+        }
+
         if (Input.GetKeyUp(KeyCode.Escape))
         {
             if (!PlayerPersistntData.Instance.isStarted)
@@ -297,6 +303,7 @@ public class GameplayController : MonoBehaviour
         {
             containerFader.SetActive(false);
         });
+        activeContainer = null;
     }
 
     public void DismissContainer()
@@ -308,6 +315,7 @@ public class GameplayController : MonoBehaviour
         {
             containerFader.SetActive(false);
         });
+        activeContainer = null;
     }
 
     public void ShowContainer(GameObject container)
@@ -603,6 +611,8 @@ public class GameplayController : MonoBehaviour
             mainCanvas.interactable = false;
             mainCanvas.blocksRaycasts = false;
             mainCanvas.alpha = 0;
+
+            OfferOpening();
         }
     }
 
@@ -970,6 +980,7 @@ public class GameplayController : MonoBehaviour
         musicObject.Play();
 
         PlayerPersistntData.Instance.StartGame();
+        PlayerPersistntData.Instance.currentStage = firstStageOfChapter;
 
         GPGHelper.Instance.SubmitAchievement("ACHIEVEMENT_ID_START_1", 1);
         GPGHelper.Instance.SubmitAchievement("ACHIEVEMENT_ID_START_2", 1);
@@ -999,6 +1010,7 @@ public class GameplayController : MonoBehaviour
     {
         PlayerPersistntData.Instance.ReportTimeToSaveData(currentStage, timeInStage);
         currentStage++;
+        PlayerPersistntData.Instance.NextStage();
         thePlayer.transform.position = startPlaces[currentStage].position;
         thePlayer.HorizontalStopMove();
         Camera.main.transform.position = new Vector3(25 * currentStage, 0, -10);
@@ -1040,6 +1052,7 @@ public class GameplayController : MonoBehaviour
         musicObject.Stop();
         iTween.ShakePosition(Camera.main.gameObject, iTween.Hash("amount", new Vector3(0.15f, 0.15f, 0.15f), "time", 1f));
         liveDisplays[lives - 1].SetActive(false);
+        lives--;
 
         if (lives <= 0)
         {

@@ -92,6 +92,9 @@ public class PlayerData : MonoBehaviour {
         FileStream file = File.Create (Application.persistentDataPath + "/Persist.period");
         bf.Serialize (file, _SavedData);
         file.Close();
+        if (withSavedGame) {
+            GPGHelper.Instance.OpenSave(true);
+        }
     }
     public void LoadPlayerProfile () {
         if (File.Exists (Application.persistentDataPath + "/Persist.period")) {
@@ -185,10 +188,10 @@ public class SavedData {
         timeInStage = new List<float>();
         unlockedSkins = new List<bool>();
         isPurchasing = false;
-        // A new profile has all 30 skins unlocked and 30 death and time slots, so stage ids must
+        // A new profile has only skin 0 unlocked and 30 death and time slots, so stage ids must
         // stay below 30.
         for (int i = 0; i < 30; i++) {
-            unlockedSkins.Add(true);
+            unlockedSkins.Add(false);
         }
         unlockedSkins[0] = true;
 
@@ -202,6 +205,10 @@ public class SavedData {
     }
     public couponStatus UnlockSkin(int _id)
     {
+        if (unlockedSkins[_id])
+        {
+            return couponStatus.already;
+        }
         unlockedSkins[_id] = true;
         GameplayController.instance.UnlockSkin(_id);
         return couponStatus.right;

@@ -54,9 +54,8 @@ public class PlayerPersistntData : MonoBehaviour {
 
     public void ResetSession () {
         sessionDeaths = new List<int>();
-        // Only 20 session slots against 30 saved slots, so RecordDeath(stageID) throws for ids 20
-        // and up.
-        for (int i = 0; i < 20; i++) {
+        // 30 session slots, as many as the save keeps.
+        for (int i = 0; i < 30; i++) {
             sessionDeaths.Add(0);
         }
         isStarted = false;
@@ -88,7 +87,7 @@ public class PlayerPersistntData : MonoBehaviour {
     }
     public void Reset () {
         sessionDeaths = new List<int>();
-        for (int i = 0; i < 20; i++) {
+        for (int i = 0; i < 30; i++) {
             sessionDeaths.Add(0);
         }
     }

@@ -36,8 +36,7 @@ public class SceneController : MonoBehaviour {
     }
     public void CreatePlayer(Transform pos, Transform parent) {
         startPosition = pos;
-        // Uses the pos argument but still passes the stored playerParent and not parent.
-        GameplayController.instance.CreatePlayer(startPosition, playerParent);
+        GameplayController.instance.CreatePlayer(startPosition, parent);
     }
     public void PlayerGameOver() {
         // Counts tries in PlayerPrefs, so the count survives restarts.

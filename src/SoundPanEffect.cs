@@ -19,9 +19,9 @@ public class SoundPanEffect : MonoBehaviour {
 		if(initialized == false){
 			return;
 		}
-		// Volume fades by 1 per world unit of horizontal distance; at 1 unit or more it reaches 0
-		// or below.
-		thisSource.volume = 1f - Mathf.Abs(playerPos.position.x - transform.position.x);
+		// Volume fades with horizontal distance and reaches 0 at radius, where the pan reaches its
+		// side.
+		thisSource.volume = 1f - Mathf.Abs(playerPos.position.x - transform.position.x) / radius;
 		// Pan is distance over radius; at radius 3 a player 1.5 units right gives 0.5.
 		thisSource.panStereo = (playerPos.position.x - transform.position.x)  / radius;
 	}
