@@ -146,35 +146,74 @@ public static class GameHost
         text.Append(go.name + " active=" + go.activeInHierarchy + " position=" + go.transform.position + " scale=" + go.transform.localScale);
         foreach (Component c in go.GetComponents<Component>())
         {
-            if (c is Text)
-            {
-                text.Append(" text=\"" + ((Text)c).text + "\"");
-            }
-            if (c is TextMesh)
-            {
-                text.Append(" text=\"" + ((TextMesh)c).text + "\"");
-            }
-            if (c is CanvasGroup)
-            {
-                text.Append(" alpha=" + ((CanvasGroup)c).alpha + " interactable=" + ((CanvasGroup)c).interactable);
-            }
-            if (c is Button)
-            {
-                text.Append(" interactable=" + ((Button)c).IsInteractable());
-            }
-            if (c is MonoBehaviour && c.GetType().Namespace == null)
+            if (!(c is Transform))
             {
                 text.Append("\n  " + c.GetType().Name + ":");
-                foreach (FieldInfo field in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-                {
-                    object value = field.GetValue(c);
-                    if (value is string || (value != null && (value.GetType().IsPrimitive || value.GetType().IsEnum)))
-                    {
-                        text.Append(" " + field.Name + "=" + value);
-                    }
-                }
+                Values(text, c, string.Empty, c.GetType().Namespace == null);
             }
         }
         return text.ToString();
+    }
+
+    /// <summary>
+    /// The plain values of an object: a script's public fields (and one level into its saved
+    /// data), an engine component's public properties.
+    /// </summary>
+    static void Values(StringBuilder text, object o, string prefix, bool script)
+    {
+        BindingFlags flags = BindingFlags.Public | BindingFlags.Instance;
+        List<KeyValuePair<string, object>> values = new List<KeyValuePair<string, object>>();
+        foreach (FieldInfo field in o.GetType().GetFields(flags))
+        {
+            if (field.DeclaringType.Namespace == null || !script)
+            {
+                values.Add(new KeyValuePair<string, object>(field.Name, field.GetValue(o)));
+            }
+        }
+        if (!script)
+        {
+            foreach (PropertyInfo property in o.GetType().GetProperties(flags))
+            {
+                System.Type owner = property.DeclaringType;
+                if (property.GetIndexParameters().Length == 0 && owner != typeof(Component) && owner != typeof(UnityEngine.Object))
+                {
+                    values.Add(new KeyValuePair<string, object>(property.Name, property.GetValue(o)));
+                }
+            }
+        }
+        foreach (KeyValuePair<string, object> pair in values)
+        {
+            object value = pair.Value;
+            if (value == null)
+            {
+                continue;
+            }
+            System.Type type = value.GetType();
+            if (value is string || type.IsPrimitive || type.IsEnum || value is Color)
+            {
+                text.Append(" " + prefix + pair.Key + "=" + value);
+            }
+            else if (value is AudioClip)
+            {
+                text.Append(" " + prefix + pair.Key + "=" + ((AudioClip)value).name);
+            }
+            else if (!script && value is UnityEngine.Object)
+            {
+                text.Append(" " + prefix + pair.Key + "=" + type.Name);
+            }
+            else if (value is System.Collections.IList && type.IsGenericType && type.GetGenericArguments()[0].IsPrimitive)
+            {
+                List<string> items = new List<string>();
+                foreach (object item in (System.Collections.IList)value)
+                {
+                    items.Add(item.ToString());
+                }
+                text.Append(" " + prefix + pair.Key + "=[" + string.Join(",", items) + "]");
+            }
+            else if (script && prefix.Length == 0 && type.IsSerializable && !(value is UnityEngine.Object) && !(value is System.Collections.IEnumerable))
+            {
+                Values(text, value, pair.Key + ".", true);
+            }
+        }
     }
 }

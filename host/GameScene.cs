@@ -35,6 +35,7 @@ public static class GameScene
         gc.musicObject = SceneParts.Make("Music", null).AddComponent<AudioSource>();
         gc.musicObject.loop = true;
         gc.noiseSource = SceneParts.Make("Noise", null).AddComponent<AudioSource>();
+        gc.noiseSource.clip = SceneParts.Clip("NoiseClip", 5f);
         gc.regularClip = SceneParts.Clip("Regular", 60f);
         gc.creditClip = SceneParts.Clip("Credit", 60f);
         gc.enterClip = SceneParts.Clip("Enter", 0.2f);
@@ -152,6 +153,8 @@ public static class GameScene
         gc.gpgLogoutBtn = SceneParts.Press("GPGLogout", gpg, gc.GPGLogout);
         gc.gpgAchievementBtn = SceneParts.Press("GPGAchievementShow", gpg, gc.GPGAchievementShow);
         gc.gpgLeaderboardBtn = SceneParts.Press("GPGLeaderboardShow", gpg, gc.GPGLeaderboardShow);
+        RawImage picture = SceneParts.UI("ProfilePicture", gpg).AddComponent<RawImage>();
+        SceneParts.Press("GetImageProfilePicture", gpg, () => GPGHelper.Instance.GetImage(picture));
 
         gc.extrasButton = SceneParts.Press("ShowExtras", opening, gc.ShowExtras);
         gc.extrasContainer = SceneParts.UI("ExtrasContainer", opening, 0f, 380f);

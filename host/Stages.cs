@@ -63,6 +63,10 @@ public static class Stages
         MoveToTarget loop = moveX.AddComponent<MoveToTarget>();
         loop.target = SceneParts.Make("MoveXTarget3", stages[3], 4f, 3f).transform;
         loop.timeTook = 2f;
+        GameObject ride = SceneParts.Solid("Groundparent3", SceneParts.Make("GroundparentBase3", stages[3], 6f, -2f).transform, 0f, 0f, "Ground");
+        SceneParts.Make("Seat3", ride.transform);
+        MoveToTarget carry = ride.AddComponent<MoveToTarget>();
+        carry.target = SceneParts.Make("GroundparentTarget3", stages[3], 9f, -2f).transform;
 
         SuddenMove second = Sudden("SuddenTrigger4b", stages[4], 4f, SuddenActions.Shrink, false, null);
         Sudden("SuddenTrigger4", stages[4], 0f, SuddenActions.Jump, true, second);

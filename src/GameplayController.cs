@@ -903,6 +903,7 @@ public class GameplayController : MonoBehaviour
     public void TrackChapterAnalytics(int chapID)
     {
         chapterAnalytics.eventName = "Start Chapter " + (chapID + 1).ToString();
+        chapterAnalytics.TriggerEvent();
     }
 
     public void StartExtreme(int chapter)

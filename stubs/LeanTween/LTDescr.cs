@@ -15,7 +15,7 @@ public class LTDescr
 
     float time;
     float delay;
-    float passed;
+    double passed;
     bool started;
     bool pingPong;
     LeanTweenType ease = LeanTweenType.linear;
@@ -73,7 +73,7 @@ public class LTDescr
             return;
         }
         passed += dt;
-        if (passed < delay)
+        if (passed + 1e-4 < delay)
         {
             return;
         }
@@ -85,7 +85,7 @@ public class LTDescr
                 begin();
             }
         }
-        float t = time > 0f ? (passed - delay) / time : 1f;
+        float t = time > 0f ? Math.Max(0f, (float)((passed - delay) / time)) : 1f;
         if (pingPong)
         {
             t = t % 2f;
@@ -94,7 +94,7 @@ public class LTDescr
                 t = 2f - t;
             }
         }
-        else if (t >= 1f)
+        else if (passed - delay + 1e-4 >= time)
         {
             t = 1f;
             dead = true;

@@ -20,6 +20,11 @@ namespace UnityEngine
         {
         }
 
+        public override string ToString()
+        {
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
+        }
+
         public static Color white
         {
             get { return new Color(1f, 1f, 1f); }

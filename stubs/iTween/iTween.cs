@@ -13,7 +13,7 @@ public class iTween : MonoBehaviour
         public bool realTime;
         public Vector3 amount;
         public float time;
-        public float passed;
+        public double passed;
         public Vector3 startPosition;
         public Quaternion startRotation;
         public Vector3 startAngles;
@@ -119,13 +119,18 @@ public class iTween : MonoBehaviour
                 s.done = true;
                 continue;
             }
-            s.passed += s.realTime ? Time.unscaledDeltaTime : Time.deltaTime;
-            if (s.passed >= s.time)
+            float dt = s.realTime ? Time.unscaledDeltaTime : Time.deltaTime;
+            if (dt <= 0f)
+            {
+                continue;
+            }
+            s.passed += dt;
+            if (s.passed + 1e-4 >= s.time)
             {
                 End(s);
                 continue;
             }
-            float k = 1f - s.passed / s.time;
+            float k = 1f - (float)(s.passed / s.time);
             Vector3 offset = new Vector3(Random.Range(-s.amount.x, s.amount.x), Random.Range(-s.amount.y, s.amount.y), Random.Range(-s.amount.z, s.amount.z)) * k;
             Transform tr = s.obj.transform;
             if (s.rotation && s.local)
