@@ -30,11 +30,6 @@ namespace UnityEngine
             get { return new Color(1f, 1f, 1f); }
         }
 
-        public static Color black
-        {
-            get { return new Color(0f, 0f, 0f); }
-        }
-
         public static Color red
         {
             get { return new Color(1f, 0f, 0f); }
@@ -43,11 +38,6 @@ namespace UnityEngine
         public static Color green
         {
             get { return new Color(0f, 1f, 0f); }
-        }
-
-        public static Color clear
-        {
-            get { return new Color(0f, 0f, 0f, 0f); }
         }
 
         public static Color Lerp(Color a, Color b, float t)

@@ -108,17 +108,6 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public void SendMessage(string methodName, object value = null)
-        {
-            foreach (Component c in components.ToArray())
-            {
-                if (c is MonoBehaviour m && !m.destroyed)
-                {
-                    EngineLoop.Call(m, methodName, value is null ? new object[0] : new[] { value });
-                }
-            }
-        }
-
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return EngineLoop.objects.FindAll(go => go.activeInHierarchy && go.tag == tag).ToArray();
@@ -164,10 +153,6 @@ namespace UnityEngine
                 {
                     m.running = false;
                     EngineLoop.Call(m, "OnDisable");
-                }
-                if (c is MonoBehaviour n && n.awoken)
-                {
-                    EngineLoop.Call(n, "OnDestroy");
                 }
             }
             foreach (Transform child in transform.children.ToArray())
