@@ -44,7 +44,7 @@ public static class SceneParts
     {
         GameObject go = Solid(name, parent, x, y, tag);
         go.AddComponent<Rigidbody2D>().isKinematic = true;
-        go.AddComponent<AudioSource>();
+        go.AddComponent<AudioSource>().clip = Clip(name + "Sound", 1f);
         return go;
     }
 

@@ -109,7 +109,9 @@ public static class Stages
         SoundPanEffect pan = ghost.AddComponent<SoundPanEffect>();
         pan.thisSource = ghost.GetComponent<AudioSource>();
         pan.sources = new List<AudioSource>();
-        ghost.AddComponent<GhostSound>().jumpScareSound = SceneParts.Make("Scare9", ghost.transform).AddComponent<AudioSource>();
+        GhostSound scare = ghost.AddComponent<GhostSound>();
+        scare.jumpScareSound = SceneParts.Make("Scare9", ghost.transform).AddComponent<AudioSource>();
+        scare.jumpScareSound.clip = SceneParts.Clip("Scare", 1.5f);
 
         gc.creditsTrigger = SceneParts.Solid("CreditsTrigger", stages[13], 4f, -2f, "CreditsTrigger", true);
         gc.creditsAnimator = SceneParts.Make("Credits", stages[13]).AddComponent<Animator>();
