@@ -141,6 +141,7 @@ public class JobTests
         Assert.Equal(7f, player.GetComponent<Rigidbody2D>().velocity.y);
         Play.Do("press Crouch", "press MovePlayerRight", "wait 1");
         Assert.Equal(x + 1f, player.position.x, 2);
+        Assert.True(player.GetComponent<Animator>().GetBool("IsCrouching"));
         Play.Do("press UnCrouch", "press MovePlayerRight", "wait 1");
         Assert.Equal(x + 3f, player.position.x, 2);
         Reach(3);

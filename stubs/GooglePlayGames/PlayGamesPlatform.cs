@@ -11,7 +11,6 @@ namespace GooglePlayGames
     public class PlayGamesPlatform : ISocialPlatform
     {
         public static bool refuseSignIn = Environment.GetEnvironmentVariable("GPG_SIGN_IN") == "refuse";
-        public static Dictionary<string, int> stepsToUnlock = new Dictionary<string, int>();
         public static bool DebugLogEnabled;
         public static PlayGamesPlatform Instance { get; private set; }
 
@@ -83,13 +82,8 @@ namespace GooglePlayGames
             steps.TryGetValue(id, out current);
             current += numSteps;
             steps[id] = current;
-            int needed;
-            if (!stepsToUnlock.TryGetValue(id, out needed))
-            {
-                needed = 1;
-            }
-            Debug.Log("Google Play Games: achievement " + id + " at " + current + "/" + needed);
-            if (current >= needed && unlocked.Add(id))
+            Debug.Log("Google Play Games: achievement " + id + " at " + current + " steps");
+            if (unlocked.Add(id))
             {
                 Debug.Log("Google Play Games: achievement unlocked " + id);
             }

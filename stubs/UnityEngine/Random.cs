@@ -5,11 +5,6 @@ namespace UnityEngine
     {
         static System.Random random = new System.Random();
 
-        public static void InitState(int seed)
-        {
-            random = new System.Random(seed);
-        }
-
         public static int Range(int minInclusive, int maxExclusive)
         {
             return maxExclusive > minInclusive ? random.Next(minInclusive, maxExclusive) : minInclusive;

@@ -1,15 +1,12 @@
-// Stand-in for the Unity engine: the UI event system, which remembers the selected object.
+// Stand-in for the Unity engine: the UI event system; selecting an object has no effect here.
 namespace UnityEngine.EventSystems
 {
     public class EventSystem : MonoBehaviour
     {
         public static EventSystem current { get; set; }
 
-        public GameObject currentSelectedGameObject { get; private set; }
-
         public void SetSelectedGameObject(GameObject selected)
         {
-            currentSelectedGameObject = selected;
         }
 
         void OnEnable()

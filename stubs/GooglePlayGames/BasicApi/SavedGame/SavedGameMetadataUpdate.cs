@@ -6,7 +6,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
     public class SavedGameMetadataUpdate
     {
         public TimeSpan? UpdatedPlayedTime;
-        public string UpdatedDescription;
 
         public class Builder
         {
@@ -20,7 +19,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
             public Builder WithUpdatedDescription(string description)
             {
-                update.UpdatedDescription = description;
                 return this;
             }
 
