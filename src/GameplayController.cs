@@ -394,6 +394,7 @@ public class GameplayController : MonoBehaviour
     public void Replay()
     {
         PlayerPersistntData.Instance.StopGame();
+        PlayerPersistntData.Instance.ResetSession();
         backFader.SetActive(true);
         backFader.transform.parent = mainCanvas.transform;
         LoadingScreenManager.LoadScene(2);
@@ -1030,15 +1031,18 @@ public class GameplayController : MonoBehaviour
             if (fromBeginning)
             {
                 GPGHelper.Instance.SubmitLeaderboard("LEADERBOARD_ID_FIRST_CHAPTER_TIME", ((long)(PlayerPersistntData.Instance.firstHalfPlayed * 1000)));
+                PlayerData.Instance._SavedData.CompleteFirstHalf(PlayerPersistntData.Instance.firstHalfPlayed);
             }
         }
         else if (currentStage == PlayerPersistntData.Instance.maxStageEachHalf[1])
         {
             GPGHelper.Instance.SubmitLeaderboard("LEADERBOARD_ID_SECOND_CHAPTER_TIME", ((long)(PlayerPersistntData.Instance.secondHalfPlayed * 1000)));
+            PlayerData.Instance._SavedData.CompleteSecondHalf(PlayerPersistntData.Instance.secondHalfPlayed);
 
             if (fromBeginning)
             {
                 GPGHelper.Instance.SubmitLeaderboard("LEADERBOARD_ID_TOTAL_TIME", ((long)(PlayerPersistntData.Instance.timePlayed * 1000)));
+                PlayerData.Instance._SavedData.CompleteThrough(PlayerPersistntData.Instance.timePlayed);
             }
         }
     }
@@ -1147,6 +1151,7 @@ public class GameplayController : MonoBehaviour
     {
         PlayerPersistntData.Instance.StopGame();
         PlayerPersistntData.Instance.reportToUnityAnalytics();
+        theController.PlayerGameOver();
 
         GPGHelper.Instance.SubmitLeaderboard("LEADERBOARD_ID_TOTAL_DEATHS", PlayerData.Instance._SavedData.GetAllDeaths());
 

@@ -73,6 +73,7 @@ public class MoveToTarget : MonoBehaviour {
 	}
 
 	public void Restore(){
-
+		OnDisable();
+		OnEnable();
 	}
 }

@@ -276,7 +276,7 @@ public class PlayerBehaviour : MonoBehaviour {
         
         if (newDeathEffect) {
             thisSource.loop = false;
-            thisSource.clip = deadSfx;
+            thisSource.clip = newDeadSfx;
             thisSource.Play();
             thisRigidBody.constraints = RigidbodyConstraints2D.None;
             thisRigidBody.velocity = Vector2.zero;
