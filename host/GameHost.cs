@@ -68,7 +68,7 @@ public static class GameHost
         }
         if (command == "quit")
         {
-            EngineLoop.quitRequested = true;
+            Application.Quit();
             return string.Empty;
         }
         if (words.Length < 2)
@@ -87,7 +87,14 @@ public static class GameHost
             {
                 return Say("cannot press " + words[1] + " now");
             }
-            button.onClick.Invoke();
+            try
+            {
+                button.onClick.Invoke();
+            }
+            catch (System.Exception e)
+            {
+                Debug.LogException(e);
+            }
             return string.Empty;
         }
         if (command == "type" && target.GetComponent<InputField>())
@@ -143,7 +150,7 @@ public static class GameHost
     static string Show(GameObject go)
     {
         StringBuilder text = new StringBuilder();
-        text.Append(go.name + " active=" + go.activeInHierarchy + " position=" + go.transform.position + " scale=" + go.transform.localScale);
+        text.Append(go.name + " active=" + go.activeInHierarchy + " position=" + go.transform.position + " rotation=" + go.transform.eulerAngles + " scale=" + go.transform.localScale);
         foreach (Component c in go.GetComponents<Component>())
         {
             if (!(c is Transform))
@@ -189,7 +196,7 @@ public static class GameHost
                 continue;
             }
             System.Type type = value.GetType();
-            if (value is string || type.IsPrimitive || type.IsEnum || value is Color)
+            if (value is string || type.IsPrimitive || type.IsEnum || value is Color || value is Vector2 || value is Vector3)
             {
                 text.Append(" " + prefix + pair.Key + "=" + value);
             }
@@ -201,7 +208,7 @@ public static class GameHost
             {
                 text.Append(" " + prefix + pair.Key + "=" + type.Name);
             }
-            else if (value is System.Collections.IList && type.IsGenericType && type.GetGenericArguments()[0].IsPrimitive)
+            else if (value is System.Collections.IList && type.IsGenericType && (type.GetGenericArguments()[0].IsPrimitive || type.GetGenericArguments()[0] == typeof(string)))
             {
                 List<string> items = new List<string>();
                 foreach (object item in (System.Collections.IList)value)

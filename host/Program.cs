@@ -11,5 +11,6 @@ public static class Program
         {
             GameHost.Execute(line);
         }
+        UnityEngine.Application.Quit();
     }
 }

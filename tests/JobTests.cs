@@ -427,7 +427,7 @@ public class JobTests
 #pragma warning restore SYSLIB0011
         }
         GameHost.Start();
-        Assert.Throws<SerializationException>(() => EngineLoop.Advance(1f));
+        Assert.Contains("SerializationException: Unexpected type in saved data", Logged("wait 1"));
     }
 
     [Fact]

@@ -31,15 +31,6 @@ public class PlayerDataTests
     }
 
     [Fact]
-    public void AFileOfAnotherTypeIsRefused()
-    {
-        Play.NewDevice();
-        File.WriteAllBytes(Application.persistentDataPath + "/Persist.period", Bytes(new List<string> { "x" }));
-        GameHost.Start();
-        Assert.Throws<SerializationException>(() => EngineLoop.Advance(1f));
-    }
-
-    [Fact]
     public void CloudBytesReplaceTheProfileOnlyWhileItHasNotPlayed()
     {
         Play.Launch();

@@ -47,7 +47,14 @@ public class LeanTween : MonoBehaviour
                 d.dead = true;
                 continue;
             }
-            d.Step(dt);
+            try
+            {
+                d.Step(dt);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
         }
         tweens.RemoveAll(d => d.dead);
     }

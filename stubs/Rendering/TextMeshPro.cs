@@ -5,6 +5,5 @@ namespace TMPro
 {
     public class TextMeshPro : Behaviour
     {
-        public string text;
     }
 }

@@ -5,6 +5,5 @@ namespace TMPro
 {
     public class TextMeshProUGUI : Behaviour
     {
-        public string text;
     }
 }

@@ -6,9 +6,7 @@ namespace UnityEngine
 {
     public enum ThreadPriority
     {
-        Low = 0,
         BelowNormal = 1,
-        Normal = 2,
         High = 4
     }
 
@@ -37,8 +35,15 @@ namespace UnityEngine
             Debug.Log("Application.OpenURL: " + url);
         }
 
+        /// <summary>
+        /// Sends OnApplicationFocus(false) once, then ends the run.
+        /// </summary>
         public static void Quit()
         {
+            if (!EngineLoop.quitRequested)
+            {
+                EngineLoop.Leave();
+            }
             EngineLoop.quitRequested = true;
         }
     }

@@ -9,5 +9,10 @@ namespace UnityEngine
         {
             Console.WriteLine(message);
         }
+
+        public static void LogException(Exception exception)
+        {
+            Console.WriteLine(exception);
+        }
     }
 }

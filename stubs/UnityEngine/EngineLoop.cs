@@ -32,19 +32,8 @@ namespace UnityEngine
                 Time.deltaTime = frameStep * Time.timeScale;
                 unscaledTime += frameStep;
                 time += Time.deltaTime;
-                Time.time = (float)time;
                 Input.NextFrame();
-                List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-                foreach (GameObject go in objects)
-                {
-                    foreach (Component c in go.components)
-                    {
-                        if (c is MonoBehaviour m)
-                        {
-                            scripts.Add(m);
-                        }
-                    }
-                }
+                List<MonoBehaviour> scripts = Scripts();
                 foreach (MonoBehaviour m in scripts)
                 {
                     if (m.running && !m.started)
@@ -101,7 +90,6 @@ namespace UnityEngine
             time = 0;
             unscaledTime = 0;
             fixedTime = 0;
-            Time.time = 0;
             Time.deltaTime = 0;
             Time.unscaledDeltaTime = 0;
             Time.timeScale = 1;
@@ -110,6 +98,22 @@ namespace UnityEngine
             Physics2D.Clear();
             Input.Clear();
             PlayerPrefs.Clear();
+        }
+
+        static List<MonoBehaviour> Scripts()
+        {
+            List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+            foreach (GameObject go in objects)
+            {
+                foreach (Component c in go.components)
+                {
+                    if (c is MonoBehaviour m)
+                    {
+                        scripts.Add(m);
+                    }
+                }
+            }
+            return scripts;
         }
 
         static void Run(List<MonoBehaviour> scripts, string message)
@@ -175,7 +179,33 @@ namespace UnityEngine
                 }
                 methods[key] = method;
             }
-            return method == null ? null : method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+            if (method == null)
+            {
+                return null;
+            }
+            try
+            {
+                return method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The player leaves: the active scripts hear that the game lost focus.
+        /// </summary>
+        internal static void Leave()
+        {
+            foreach (MonoBehaviour m in Scripts())
+            {
+                if (m.running)
+                {
+                    Call(m, "OnApplicationFocus", false);
+                }
+            }
         }
     }
 }

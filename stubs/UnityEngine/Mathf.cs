@@ -22,19 +22,9 @@ namespace UnityEngine
             return value < 0f ? 0f : value > 1f ? 1f : value;
         }
 
-        public static float Lerp(float a, float b, float t)
-        {
-            return a + (b - a) * Clamp01(t);
-        }
-
         public static float Sin(float f)
         {
             return (float)Math.Sin(f);
-        }
-
-        public static float Cos(float f)
-        {
-            return (float)Math.Cos(f);
         }
     }
 }

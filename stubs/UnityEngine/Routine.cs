@@ -23,8 +23,17 @@ namespace UnityEngine
         internal void Step()
         {
             frame = EngineLoop.frameCount;
-            if (!body.MoveNext())
+            try
             {
+                if (!body.MoveNext())
+                {
+                    dead = true;
+                    return;
+                }
+            }
+            catch (System.Exception e)
+            {
+                Debug.LogException(e);
                 dead = true;
                 return;
             }

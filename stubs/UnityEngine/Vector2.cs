@@ -17,9 +17,9 @@ namespace UnityEngine
             get { return new Vector2(0f, 0f); }
         }
 
-        public static implicit operator Vector3(Vector2 v)
+        public override string ToString()
         {
-            return new Vector3(v.x, v.y, 0f);
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
         }
 
         public static implicit operator Vector2(Vector3 v)

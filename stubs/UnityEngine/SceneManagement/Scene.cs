@@ -5,15 +5,12 @@ namespace UnityEngine.SceneManagement
     {
         internal int handle;
 
-        internal Scene(string name, int buildIndex, int handle)
+        internal Scene(string name, int handle)
         {
             this.name = name;
-            this.buildIndex = buildIndex;
             this.handle = handle;
         }
 
         public string name { get; }
-
-        public int buildIndex { get; }
     }
 }

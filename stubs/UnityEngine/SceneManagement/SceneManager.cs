@@ -103,7 +103,7 @@ namespace UnityEngine.SceneManagement
                 loaded.Clear();
                 DestroyRoots(go => true);
             }
-            Scene scene = new Scene(builder.Key, index, ++handles);
+            Scene scene = new Scene(builder.Key, ++handles);
             loaded.Add(scene);
             if (mode == LoadSceneMode.Single || active.handle == 0)
             {
