@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GooglePlayGames;
 using UnityEngine;
 
 /// <summary>
@@ -9,6 +10,13 @@ public static class PreloadScene
     public static void Build()
     {
         SceneParts.Make("Preload", null).AddComponent<Preload>();
+
+        PlayGamesPlatform.totalSteps = new Dictionary<string, int>
+        {
+            { "ACHIEVEMENT_ID_START_1", 1 }, { "ACHIEVEMENT_ID_START_2", 10 }, { "ACHIEVEMENT_ID_START_3", 50 },
+            { "ACHIEVEMENT_ID_DEATH_1", 1 }, { "ACHIEVEMENT_ID_DEATH_2", 10 }, { "ACHIEVEMENT_ID_DEATH_3", 50 }
+        };
+        PlayGamesPlatform.lowerIsBetter = new HashSet<string> { "LEADERBOARD_ID_FIRST_CHAPTER_TIME", "LEADERBOARD_ID_SECOND_CHAPTER_TIME", "LEADERBOARD_ID_TOTAL_TIME" };
 
         PlayerData data = SceneParts.Make("PlayerData", null).AddComponent<PlayerData>();
         data.couponCodes = new List<string>();

@@ -1,4 +1,5 @@
-// Stand-in for the game's AdMob controller: ads load at once, are logged when shown, and the rewarded ad plays then rewards.
+// Stand-in for the game's AdMob controller: ads load at once, are logged when shown, and the rewarded ad plays then rewards
+// (with ADS=none there is no rewarded ad to be had).
 using UnityEngine;
 
 public class AdMobController : MonoBehaviour
@@ -8,7 +9,7 @@ public class AdMobController : MonoBehaviour
     public bool IntersitialLoaded;
     public bool BannerLoaded;
     public bool GlobalLoaded;
-    public bool rewardedAvailable = true;
+    public bool rewardedAvailable = System.Environment.GetEnvironmentVariable("ADS") != "none";
     public float rewardedLength = 2f;
 
     void Awake()
