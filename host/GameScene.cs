@@ -210,7 +210,8 @@ public static class GameScene
         gc.creditsTexts = SceneParts.Label("CreditsTexts", main, "Terima Kasih Sudah Bermain").gameObject;
         gc.finalStatText = SceneParts.Label("FinalStatText", main).gameObject;
         gc.finalStatText.SetActive(false);
-        gc.finalfinalStatText = SceneParts.Label("FinalFinalStatText", main).gameObject;
+        gc.finalfinalStatText = SceneParts.Label("FinalFinalStatText", main, "...").gameObject;
+        gc.finalfinalStatText.GetComponent<Text>().color = new Color(1f, 1f, 1f, 0f);
         gc.finalfinalStatText.SetActive(false);
         gc.creditsBackToMenu = SceneParts.UI("CreditsBackToMenu", main);
         SceneParts.Press("Replay", gc.creditsBackToMenu.transform, gc.Replay);

@@ -19,7 +19,7 @@ public static class PlayerPrefab
         behaviour.newDeadSfx = SceneParts.Clip("NewDead", 0.5f);
 
         GameObject blood = SceneParts.Make("Blood", player.transform);
-        blood.AddComponent<AudioSource>();
+        blood.AddComponent<AudioSource>().clip = SceneParts.Clip("Blood", 1f);
         behaviour.blood = blood.AddComponent<ParticleSystem>();
         behaviour.playerMasks = new List<SpriteMask>();
         for (int i = 0; i < 2; i++)

@@ -45,7 +45,7 @@ public static class Stages
 
         GameObject objectsTrap = Trap("TriggerObjectsTrap2", stages[2], trapType.triggerObjects, false);
         GameObject blockA = Triggered("Block2a", objectsTrap.transform);
-        Triggered("Block2b", blockA.transform);
+        Triggered("Block2b", blockA.transform).SetActive(true);
         objectsTrap.AddComponent<TriggerObjects>().objectToBeTriggered = new List<GameObject> { blockA, Triggered("Block2c", objectsTrap.transform) };
         GameObject animateTrap = Trap("AnimateTrap2", stages[2], trapType.animate, false);
         GameObject animated = SceneParts.Solid("AnimatedSpike2", stages[2], 3f, -2f, "Killing");
@@ -63,7 +63,8 @@ public static class Stages
         MoveToTarget loop = moveX.AddComponent<MoveToTarget>();
         loop.target = SceneParts.Make("MoveXTarget3", stages[3], 4f, 3f).transform;
         loop.timeTook = 2f;
-        GameObject ride = SceneParts.Solid("Groundparent3", SceneParts.Make("GroundparentBase3", stages[3], 6f, -2f).transform, 0f, 0f, "Ground");
+        GameObject ride = SceneParts.Solid("Groundparent3", SceneParts.Make("GroundparentBase3", stages[3], 6f, -2f).transform, 0f, 0f, "Trap");
+        ride.AddComponent<GeneralTrap>().type = trapType.moveX;
         SceneParts.Make("Seat3", ride.transform);
         MoveToTarget carry = ride.AddComponent<MoveToTarget>();
         carry.target = SceneParts.Make("GroundparentTarget3", stages[3], 9f, -2f).transform;
@@ -72,7 +73,7 @@ public static class Stages
         Sudden("SuddenTrigger4", stages[4], 0f, SuddenActions.Jump, true, second);
 
         GameObject rockTrap = Trap("RockTrigger5", stages[5], trapType.triggerObject, false);
-        GameObject rock = SceneParts.Body("FallingRock5", rockTrap.transform, 0f, 0f, "Killing");
+        GameObject rock = SceneParts.Body("FallingRock5", SceneParts.Make("RockBase5", stages[5], 2f, 4f).transform, 0f, 0f, "Killing");
         rock.AddComponent<TriggeredObject>();
         rock.AddComponent<AfterEffects>().toBeInstantiated = new List<GameObject> { debris };
         MoveToTarget fall = rock.AddComponent<MoveToTarget>();
@@ -104,10 +105,13 @@ public static class Stages
         trigger.musicToBeSuddenlyReplaced = gc.eerieClip;
         trigger.affectedStages = new List<Transform> { stages[9], stages[10] };
         trigger.soundEffects = new List<AudioSource> { light.AddComponent<AudioSource>() };
+        trigger.soundEffects[0].clip = SceneParts.Clip("LightSound", 1f);
 
         GameObject ghost = SceneParts.Body("ghost9", stages[9], 4f, -2f, "Killing");
         SoundPanEffect pan = ghost.AddComponent<SoundPanEffect>();
         pan.thisSource = ghost.GetComponent<AudioSource>();
+        pan.thisSource.loop = true;
+        pan.thisSource.Play();
         pan.sources = new List<AudioSource>();
         GhostSound scare = ghost.AddComponent<GhostSound>();
         scare.jumpScareSound = SceneParts.Make("Scare9", ghost.transform).AddComponent<AudioSource>();
@@ -191,7 +195,7 @@ public static class Stages
         for (int i = 0; i < 2; i++)
         {
             GameObject side = SceneParts.Solid(i == 0 ? "SideBoulderRight7" : "SideBoulderLeft7", stage, 0f, -2f, "TLTNBoulder");
-            side.AddComponent<AudioSource>();
+            side.AddComponent<AudioSource>().clip = SceneParts.Clip("Rolling", 2.5f);
             side.AddComponent<TLTNBoulder>().ID = i;
             quiz.sideBoulders.Add(side.GetComponent<TLTNBoulder>());
         }
