@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi.SavedGame;
 using Xunit;
@@ -11,22 +9,14 @@ public class GPGHelperTests
     {
         Play.Launch();
         Play.Do("press Openit", "wait 1", "press GPGLogout", "press StartExtreme0", "wait 1");
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
+        string[] goals = new string[11];
+        for (int i = 0; i < 11; i++)
         {
-            for (int i = 0; i < 11; i++)
-            {
-                Play.Do("touch Player Goal" + i);
-            }
+            goals[i] = "touch Player Goal" + i;
         }
-        finally
-        {
-            Console.SetOut(console);
-        }
+        string log = Play.Logged(goals);
         Assert.Equal(11, Play.Game.currentStage);
-        Assert.DoesNotContain("Leaderboard", log.ToString());
+        Assert.DoesNotContain("Leaderboard", log);
         Assert.Empty(PlayGamesPlatform.Instance.scores);
     }
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
-using System.Runtime.Serialization.Formatters.Binary;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.Analytics;
@@ -28,32 +26,6 @@ public class JobTests
 
     static long Score(string board) => PlayGamesPlatform.Instance.scores[board];
 
-    /// <summary>Walks through the goals from the current stage up to the given one.</summary>
-    static void Reach(int stage)
-    {
-        while (Play.Game.currentStage < stage)
-        {
-            Play.Do("touch Player Goal" + Play.Game.currentStage);
-        }
-    }
-
-    /// <summary>Runs the commands and gives back what the game logged meanwhile.</summary>
-    static string Logged(params string[] lines)
-    {
-        TextWriter was = System.Console.Out;
-        StringWriter log = new StringWriter();
-        System.Console.SetOut(log);
-        try
-        {
-            Play.Do(lines);
-        }
-        finally
-        {
-            System.Console.SetOut(was);
-        }
-        return log.ToString();
-    }
-
     [Fact]
     public void LaunchGoesThroughTheLoadingSceneToTheGameScene()
     {
@@ -66,20 +38,35 @@ public class JobTests
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
         Assert.True(PlayerPersistntData.Instance.isLoggedInGPG);
         Assert.Null(Object.FindObjectOfType<LoadingScreenManager>());
-        Assert.Equal(1f, Play.Game.titleCanvas.alpha);
+        Assert.True(Play.Game.titleCanvas.interactable);
+        Assert.Equal(0f, Play.Game.openingCanvas.alpha);
+        Assert.False(Play.Game.mainCanvas.interactable);
     }
 
     [Fact]
-    public void MenuOpensFromTheTitleEscapeTogglesTheExitOfferAndDoExitQuits()
+    public void MenuOpensFromTheTitleOrStraightAfterARunEscapeTogglesTheExitOfferAndDoExitQuits()
     {
         Play.Launch();
         Play.Do("press Openit", "wait 1");
         Assert.Equal(0f, Play.Game.titleCanvas.alpha);
         Assert.True(Play.Game.openingCanvas.interactable);
+        Play.StartRun();
+        for (int i = 0; i < 4; i++)
+        {
+            Play.Do("touch Player Spike0", "wait 2.1");
+        }
+        Play.Do("wait 3");
+        Assert.Equal(0f, Play.Game.titleCanvas.alpha);
+        Assert.True(Play.Game.openingCanvas.interactable);
+        Assert.Equal(8, Play.Find("LiveButtons0").transform.childCount);
+        Assert.True(On("NormalButtonFader"));
         Play.Do("key Escape", "wait 0.5");
         Assert.Equal(1f, Play.Find("ExitOfferContainer").transform.localScale.x);
-        Play.Do("key Escape", "wait 0.5");
+        Assert.Same(Play.Game.openingCanvas.transform, Play.Find("ExitOfferContainer").transform.parent);
+        Play.Do("press OfferExit", "wait 0.5");
         Assert.Equal(0f, Play.Find("ExitOfferContainer").transform.localScale.x);
+        Play.Do("press ShowContainerPurchaseContainer", "wait 0.5", "press DismissContainer", "wait 0.5");
+        Assert.Equal(-1000f, Local("PurchaseContainer").y);
         Play.Do("press ShowContainerSkinWindow", "wait 0.5", "key Escape", "wait 0.5");
         Assert.Equal(-1000f, Local("SkinWindow").y);
         Assert.Equal(0f, Play.Find("ExitOfferContainer").transform.localScale.x);
@@ -97,7 +84,7 @@ public class JobTests
         Assert.False(On("Chapter1"));
         Assert.Contains("cannot press", Play.Do("press StartExtreme1"));
         Play.Do("press PreviousChapter", "wait 1", "press StartExtreme0", "wait 1", "touch Player Ground0");
-        Reach(8);
+        Play.Reach(8);
         Play.Do("touch Player LightTrigger8");
         GameHost.Start();
         EngineLoop.Advance(5f);
@@ -144,7 +131,7 @@ public class JobTests
         Assert.True(player.GetComponent<Animator>().GetBool("IsCrouching"));
         Play.Do("press UnCrouch", "press MovePlayerRight", "wait 1");
         Assert.Equal(x + 3f, player.position.x, 2);
-        Reach(3);
+        Play.Reach(3);
         Play.Do("touch Player Groundparent3");
         Assert.Same(Play.Find("Seat3").transform, player.parent);
         Play.Do("untouch Player Groundparent3");
@@ -187,12 +174,17 @@ public class JobTests
         Assert.Equal(At("Start1"), At("Player"));
         Assert.Equal(25f, Camera.main.transform.position.x);
         Assert.Contains("Stage 2 {}", Analytics.sent);
-        Reach(11);
+        Play.Reach(11);
         Assert.InRange(Score("LEADERBOARD_ID_FIRST_CHAPTER_TIME"), 2900, 3100);
+        Assert.True(Play.Save.firstHalfComplete);
+        Assert.Equal(3f, Play.Save.fastestFirstHalf, 1);
         Play.Do("wait 1");
-        Reach(13);
+        Play.Reach(13);
         Assert.InRange(Score("LEADERBOARD_ID_SECOND_CHAPTER_TIME"), 900, 1100);
         Assert.InRange(Score("LEADERBOARD_ID_TOTAL_TIME"), 3900, 4100);
+        Assert.True(Play.Save.secondHalfComplete);
+        Assert.Equal(1f, Play.Save.fastestSecondHalf, 1);
+        Assert.Equal(4f, Play.Save.fastestThrough, 1);
     }
 
     [Fact]
@@ -220,6 +212,11 @@ public class JobTests
         Assert.Equal("Default", Play.Get<Animator>("AnimatedSpike2").triggers.Last());
         Assert.False(Play.Get<SpriteRenderer>("AppearTrap3").enabled);
         Assert.True(Play.Get<PolygonCollider2D>("DissapearTrap3").enabled);
+        Assert.True(Play.Get<SpriteRenderer>("SpikeTrap0").enabled);
+        Vector3 mover = At("MoveXTrap3"), platform = At("Groundparent3");
+        Play.Do("wait 1.5");
+        Assert.NotEqual(mover, At("MoveXTrap3"));
+        Assert.NotEqual(platform, At("Groundparent3"));
     }
 
     [Fact]
@@ -229,7 +226,7 @@ public class JobTests
         Play.StartRun();
         Assert.Equal(14.25f, Play.Get<Rigidbody2D>("Ball6").velocity.y);
         Assert.NotEqual(0f, Play.Find("Saw6").transform.eulerAngles.z);
-        Reach(1);
+        Play.Reach(1);
         Play.Do("touch Player TriggerTrap1", "touch Boulder1 Ground1");
         Assert.True(Play.Get<ParticleSystem>("DustBoulder1").isPlaying);
         Play.Do("wait 3.5");
@@ -241,7 +238,7 @@ public class JobTests
         Play.Do("touch Player Goal1", "touch Player TriggerTrap2", "touch Boulder2 Ground2", "wait 3.1");
         Assert.False(Play.Get<SpriteRenderer>("Boulder2").enabled);
         Assert.True(On("Debris"));
-        Reach(4);
+        Play.Reach(4);
         Play.Do("touch Player SuddenTrigger4", "wait 1");
         Near(At("SuddenTrigger4To"), At("SuddenTrigger4Block"));
         Assert.True(Play.Get<BoxCollider2D>("SuddenTrigger4b").enabled);
@@ -268,7 +265,7 @@ public class JobTests
     {
         Play.Launch();
         Play.StartRun();
-        Reach(7);
+        Play.Reach(7);
         Assert.Contains("cannot press", Play.Do("press PlayAudio"));
         Play.Do("touch Player Quiz7", "press PlayAudio", "wait 2.1");
         string[] pads = { "a", "b", "c" };
@@ -298,7 +295,7 @@ public class JobTests
     {
         Play.Launch();
         Play.StartRun();
-        Reach(8);
+        Play.Reach(8);
         Play.Do("touch Player LightTrigger8");
         Assert.Equal(1, Play.Save.halfComplete);
         Assert.True(Play.Game.thePlayer.playerMasks[0].enabled);
@@ -312,6 +309,7 @@ public class JobTests
         Assert.Equal(-2f / 3f, Play.Get<AudioSource>("ghost9").panStereo, 2);
         Play.Do("touch Player ghost9");
         Assert.True(Play.Get<AudioSource>("Scare9").isPlaying);
+        Assert.Equal("NewDead", Play.Get<AudioSource>("Player").clip.name);
         Assert.False(Play.Get<SpriteRenderer>("Player").enabled);
         Assert.True(On("Limb00"));
         Play.Do("wait 3.9");
@@ -326,7 +324,7 @@ public class JobTests
         Play.Launch();
         Play.StartRun();
         Play.Do("touch Player Spike0", "wait 2.5");
-        Reach(13);
+        Play.Reach(13);
         Play.Do("touch Player CreditsTrigger", "wait 60");
         Assert.False(On("CreditsBackToMenu"));
         Play.Do("wait 10");
@@ -342,6 +340,7 @@ public class JobTests
         Play.Do("wait 14");
         Assert.True(On("CreditsTrigger"));
         Assert.Equal(1f, Play.Game.openingCanvas.alpha);
+        Assert.Equal(0f, PlayerPersistntData.Instance.timePlayed);
     }
 
     [Fact]
@@ -377,6 +376,10 @@ public class JobTests
         Assert.False(On("Locked1"));
         Play.Do("type CouponField SATU", "press CheckCoupon");
         Assert.Equal("Udah Pernah di Claim, Jan Iseng", Text("NotificationText"));
+        Play.Do("quit");
+        GameHost.Start();
+        EngineLoop.Advance(5f);
+        Assert.True(Play.Save.unlockedSkins[1]);
     }
 
     [Fact]
@@ -400,6 +403,8 @@ public class JobTests
         Play.Do("wait 6", "press Openit", "wait 1");
         Assert.False(On("ChapterFader1"));
         Assert.False(On("Locked2"));
+        Play.Do("press CheckReceipt");
+        Assert.Equal("Data Pembelian Diupdate !", Text("NotificationText"));
         Play.Do("press StartNormal0", "wait 1");
         Assert.Equal(8, Play.Game.lives);
     }
@@ -420,14 +425,9 @@ public class JobTests
         Assert.Equal(0, Play.Save.GetAllDeaths());
         Play.Do("press Openit", "wait 1", "press GPGLogout", "press GPGLogin");
         Assert.Equal(1, Play.Save.deathInStage[0]);
-        using (FileStream file = File.Create(saved))
-        {
-#pragma warning disable SYSLIB0011
-            new BinaryFormatter().Serialize(file, new List<string> { "not a profile" });
-#pragma warning restore SYSLIB0011
-        }
+        File.WriteAllBytes(saved, Play.Bytes(new List<string> { "not a profile" }));
         GameHost.Start();
-        Assert.Contains("SerializationException: Unexpected type in saved data", Logged("wait 1"));
+        Assert.Contains("SerializationException: Unexpected type in saved data", Play.Logged("wait 1"));
     }
 
     [Fact]
@@ -438,16 +438,16 @@ public class JobTests
         GameHost.Start();
         Play.Do("wait 5", "press Openit", "wait 1");
         Assert.False(On("GPGLogout"));
-        Assert.Contains("Toast: Login Gagal!", Logged("press GPGLogin"));
+        Assert.Contains("Toast: Login Gagal!", Play.Logged("press GPGLogin"));
         Assert.False(On("GPGLogout") || On("NotificationCanvas"));
         PlayGamesPlatform.refuseSignIn = false;
         Play.Do("press GPGLogin");
         Assert.False(On("GPGLogin"));
-        string log = Logged("press GPGAchievementShow", "press GPGLeaderboardShow", "press GetImageProfilePicture", "wait 0.1");
+        string log = Play.Logged("press GPGAchievementShow", "press GPGLeaderboardShow", "press GetImageProfilePicture", "wait 0.1");
         Assert.Contains("achievements UI, unlocked: ACHIEVEMENT_ID_LOGIN", log);
         Assert.Contains("leaderboard UI", log);
         Assert.NotNull(Play.Get<RawImage>("ProfilePicture").texture);
-        log = Logged("press GPGLogout", "press GPGAchievementShow");
+        log = Play.Logged("press GPGLogout", "press GPGAchievementShow");
         Assert.Contains("Toast: Logout Sukses!", log);
         Assert.DoesNotContain("achievements UI", log);
         Assert.False(On("GPGLogout"));
@@ -461,7 +461,7 @@ public class JobTests
         Play.Launch();
         Play.Do("press Openit", "wait 1", "press ShowExtras", "wait 0.5");
         Assert.Equal(185f, Local("ExtrasContainer").y, 1);
-        Assert.Contains("OpenURL: http://fb.com/example-studio", Logged("press GoToURL"));
+        Assert.Contains("OpenURL: http://fb.com/example-studio", Play.Logged("press GoToURL"));
         Play.Do("press CheckCoupon");
         Assert.True(On("NotificationCanvas"));
         Play.Do("wait 1.1");
@@ -473,6 +473,7 @@ public class JobTests
         Assert.Equal(At("Start0"), At("Player"));
         Play.Do("key Escape", "wait 1");
         Assert.False(On("PauseFader"));
+        Assert.Equal(0f, Play.Find("ExitOfferContainer").transform.localScale.x);
         Assert.True(At("Player").x > At("Start0").x);
     }
 
@@ -483,7 +484,7 @@ public class JobTests
         Play.StartRun();
         PlayerPersistntData session = PlayerPersistntData.Instance;
         Play.Do("wait 1");
-        Reach(11);
+        Play.Reach(11);
         Play.Do("wait 1");
         Assert.Equal(2f, session.firstHalfPlayed, 1);
         Assert.Equal(1f, session.secondHalfPlayed, 1);
@@ -499,6 +500,7 @@ public class JobTests
         Assert.Equal(0, session.sessionTotalDeath);
         Assert.Equal(0f, session.timePlayed);
         Assert.Equal(1, session.sessions);
+        Assert.Equal(1, Play.Game.sessionTries);
     }
 
     [Fact]

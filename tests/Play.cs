@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using UnityEngine;
 using UnityEngine.Analytics;
@@ -61,6 +62,46 @@ public static class Play
             said.Append(GameHost.Execute(line));
         }
         return said.ToString();
+    }
+
+    /// <summary>
+    /// Runs the commands and gives back what the game logged meanwhile.
+    /// </summary>
+    public static string Logged(params string[] lines)
+    {
+        TextWriter was = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            Do(lines);
+        }
+        finally
+        {
+            Console.SetOut(was);
+        }
+        return log.ToString();
+    }
+
+    /// <summary>
+    /// Walks through the goals from the current stage up to the given one.
+    /// </summary>
+    public static void Reach(int stage)
+    {
+        while (Game.currentStage < stage)
+        {
+            Do("touch Player Goal" + Game.currentStage);
+        }
+    }
+
+    /// <summary>
+    /// An object as the binary formatter writes it, as a profile is saved.
+    /// </summary>
+    public static byte[] Bytes(object o)
+    {
+        MemoryStream ms = new MemoryStream();
+        new BinaryFormatter().Serialize(ms, o);
+        return ms.ToArray();
     }
 
     public static GameObject Find(string name)

@@ -31,21 +31,4 @@ public class PlayerPersistntDataTests
         Assert.Equal(1, P.sessionDeaths[25]);
         Assert.Equal(1, Play.Save.deathInStage[25]);
     }
-
-    [Fact]
-    public void TheGameOverReportNamesOnlyStagesWithDeaths()
-    {
-        Play.Launch();
-        Play.StartRun();
-        Play.Do("touch Player Spike0", "wait 2.5");
-        for (int i = 0; i < 6; i++)
-        {
-            Play.Do("touch Player Goal" + i);
-        }
-        for (int i = 0; i < 3; i++)
-        {
-            Play.Do("touch Player Saw6", "wait 2.5");
-        }
-        Assert.Contains(Analytics.sent, e => e.StartsWith("Game Over Total Death Data {Stage Deaths : 0=1, Stage Deaths : 6=3, Play Session : ="));
-    }
 }
