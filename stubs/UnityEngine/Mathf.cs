@@ -17,11 +17,6 @@ namespace UnityEngine
             return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
         }
 
-        public static float Clamp01(float value)
-        {
-            return value < 0f ? 0f : value > 1f ? 1f : value;
-        }
-
         public static float Sin(float f)
         {
             return (float)Math.Sin(f);
