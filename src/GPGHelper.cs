@@ -227,15 +227,15 @@ public class GPGHelper : MonoBehaviour
         });
     }
     /// <summary>
-    /// Saving is false to load and true to write; IsLoad remembers the mode for SavedGameOpened, so
-    /// two overlapping calls share one flag.
+    /// Saving is false to load and true to write; IsLoad remembers the mode for SavedGameOpened, and
+    /// each open sets it again when it answers, so overlapping calls keep their own mode.
     /// </summary>
     public void OpenSave(bool Saving)
     {
         IsLoad = !Saving;
         if (PlayGamesPlatform.Instance.localUser.authenticated)
         {
-            ((PlayGamesPlatform)Social.Active).SavedGame.OpenWithAutomaticConflictResolution("TLTN", DataSource.ReadCacheOrNetwork, GooglePlayGames.BasicApi.SavedGame.ConflictResolutionStrategy.UseLongestPlaytime, SavedGameOpened);
+            ((PlayGamesPlatform)Social.Active).SavedGame.OpenWithAutomaticConflictResolution("TLTN", DataSource.ReadCacheOrNetwork, GooglePlayGames.BasicApi.SavedGame.ConflictResolutionStrategy.UseLongestPlaytime, (stat, met) => { IsLoad = !Saving; SavedGameOpened(stat, met); });
         }
 
     }
@@ -244,6 +244,11 @@ public class GPGHelper : MonoBehaviour
     /// </summary>
     public void SavedGameOpened(SavedGameRequestStatus stat, ISavedGameMetadata met)
     {
+        // A failed open, e.g. offline or timed out, gives no metadata to read or commit.
+        if (stat != SavedGameRequestStatus.Success)
+        {
+            return;
+        }
         if (IsLoad)
         {
             // Adds the stored play time to this session's counter, e.g. 120 s in the save plus 30

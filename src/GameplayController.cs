@@ -1363,7 +1363,7 @@ public class GameplayController : MonoBehaviour
                     "Ternyata Cuma Mimpi\nIni Seriusan Tamat ? Wah.. Dedikasih ya..\n\n" +
                     "Nih Total Mati Kamu : " + PlayerData.Instance._SavedData.GetAllDeaths().ToString() + " Kali\n";
                     finalStatText.GetComponent<Text>().text +=
-                    "Nih Waktu Run Kamu : " + string.Format("{0:D2}:{1:D2}", System.TimeSpan.FromSeconds(PlayerPersistntData.Instance.timePlayed).Minutes,
+                    "Nih Waktu Run Kamu : " + string.Format("{0:D2}:{1:D2}", (int)System.TimeSpan.FromSeconds(PlayerPersistntData.Instance.timePlayed).TotalMinutes,
                           System.TimeSpan.FromSeconds(PlayerPersistntData.Instance.timePlayed).Seconds) + "\n";
                     finalStatText.GetComponent<Text>().text += "Boleh deh bangga, devnya aja belom tamat.. \nDM ke IG @examplestudio gih, kali aja ada samting..";
 

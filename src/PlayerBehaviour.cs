@@ -13,6 +13,7 @@ public class PlayerBehaviour : MonoBehaviour {
     public directionX xDir;
     public directionY yDir;
     public bool isGrounded;
+    private int groundContacts;
     public bool isAlive = true;
     public bool isCrouching;
     public Transform realParent;
@@ -150,6 +151,7 @@ public class PlayerBehaviour : MonoBehaviour {
     void OnCollisionEnter2D(Collision2D Col) {
         // Ground is matched by tag or by name, so a renamed object can stop counting as ground.
         if (Col.gameObject.CompareTag("Ground") || Col.gameObject.name.Contains("Ground")) {
+            groundContacts++;
             isGrounded = true;
 
             thisAnim.SetBool("IsJumping", false);
@@ -226,14 +228,17 @@ public class PlayerBehaviour : MonoBehaviour {
     }
     void OnCollisionExit2D(Collision2D Col) {
         if (Col.gameObject.CompareTag("Ground")) {
-            isGrounded = false;
-            thisSource.loop = false;
+            // Still grounded while another ground collider touches, e.g. stepping between two.
+            groundContacts--;
+            isGrounded = groundContacts > 0;
+            thisSource.loop = thisSource.loop && isGrounded;
             if (Col.gameObject.name.Contains("parent")) {
                 transform.parent = realParent;
             }
         } else if (Col.gameObject.name.Contains("Ground")) {
-            isGrounded = false;
-            thisSource.loop = false;
+            groundContacts--;
+            isGrounded = groundContacts > 0;
+            thisSource.loop = thisSource.loop && isGrounded;
             if (Col.gameObject.name.Contains("parent")) {
                 transform.parent = realParent;
             }

@@ -100,10 +100,14 @@ public class PlayerData : MonoBehaviour {
         if (File.Exists (Application.persistentDataPath + "/Persist.period")) {
             BinaryFormatter bf = new BinaryFormatter ();
             // The binder limits which types deserialization accepts; anything else throws
-            // SerializationException.
+            // SerializationException, as a truncated file does, and a new profile is started.
             bf.Binder = new SavedDataBinder ();
             FileStream file = File.Open (Application.persistentDataPath + "/Persist.period", FileMode.Open);
-            _SavedData = (SavedData)bf.Deserialize (file);
+            try {
+                _SavedData = (SavedData)bf.Deserialize (file);
+            } catch (SerializationException) {
+                _SavedData = new SavedData ();
+            }
             file.Close();
 
         } else {
@@ -137,7 +141,7 @@ public class PlayerData : MonoBehaviour {
             return SavedDataGPG;
         } else {
             SavedData sd = new SavedData();
-            return SavedDataGPG;
+            return sd;
         }
     }
 

@@ -56,9 +56,9 @@ public class SuddenMove : MonoBehaviour {
 		  return;
 	  }
 
-	  // Value tween is only a sActionsDelay second timer, not tied to any object, so Restore's
-	  // cancel does not stop it.
-	  LeanTween.value(1f, 2f, sActionsDelay).setOnComplete(()=>{
+	  // Value tween is only a sActionsDelay second timer, tied to objectToBeMoved so Restore's
+	  // cancel stops it.
+	  LeanTween.value(objectToBeMoved, 1f, 2f, sActionsDelay).setOnComplete(()=>{
 		  	sActionCollections[(int)sActions]();
 	  });
 

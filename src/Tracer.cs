@@ -25,7 +25,7 @@ public static class Tracer
         // recursive call.
         foreach (Transform k in Parent)
         {
-            if (k.GetComponent<SpriteRenderer>())
+            if (k.transform.childCount == 0 && k.GetComponent<SpriteRenderer>())
             {
                 target.Add(k.GetComponent<SpriteRenderer>());
             }
@@ -45,7 +45,7 @@ public static class Tracer
 
         foreach (Transform k in Parent)
         {
-            if (k.GetComponent<Image>())
+            if (k.transform.childCount == 0 && k.GetComponent<Image>())
             {
                 target.Add(k.GetComponent<Image>());
             }
@@ -69,7 +69,7 @@ public static class Tracer
 
         foreach (Transform k in Parent)
         {
-            if (k.GetComponent<TextMeshPro>())
+            if (k.transform.childCount == 0 && k.GetComponent<TextMeshPro>())
             {
                 target.Add(k.GetComponent<TextMeshPro>());
             }
@@ -91,7 +91,7 @@ public static class Tracer
 
         foreach (Transform k in Parent)
         {
-            if (k.GetComponent<TextMeshProUGUI>())
+            if (k.transform.childCount == 0 && k.GetComponent<TextMeshProUGUI>())
             {
                 target.Add(k.GetComponent<TextMeshProUGUI>());
             }
@@ -113,7 +113,7 @@ public static class Tracer
 
         foreach (Transform k in Parent)
         {
-            if (k.GetComponent<Rigidbody2D>())
+            if (k.transform.childCount == 0 && k.GetComponent<Rigidbody2D>())
             {
                 target.Add(k.GetComponent<Rigidbody2D>());
             }
@@ -137,7 +137,7 @@ public static class Tracer
 
         foreach (Transform k in Parent)
         {
-            if (k.GetComponent<Collider2D>())
+            if (k.transform.childCount == 0 && k.GetComponent<Collider2D>())
             {
                 target.Add(k.GetComponent<Collider2D>());
             }
@@ -158,7 +158,7 @@ public static class Tracer
 
         foreach (Transform k in Parent)
         {
-            if (k.GetComponent<HingeJoint2D>())
+            if (k.transform.childCount == 0 && k.GetComponent<HingeJoint2D>())
             {
                 target.Add(k.GetComponent<HingeJoint2D>());
             }
@@ -179,7 +179,7 @@ public static class Tracer
 
         foreach (Transform k in Parent)
         {
-            if (k.GetComponent<ParticleSystem>())
+            if (k.transform.childCount == 0 && k.GetComponent<ParticleSystem>())
             {
                 target.Add(k.GetComponent<ParticleSystem>());
             }
@@ -200,7 +200,7 @@ public static class Tracer
 
         foreach (Transform k in Parent)
         {
-            if (k.GetComponent<TrailRenderer>())
+            if (k.transform.childCount == 0 && k.GetComponent<TrailRenderer>())
             {
                 target.Add(k.GetComponent<TrailRenderer>());
             }

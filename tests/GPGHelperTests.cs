@@ -32,11 +32,17 @@ public class GPGHelperTests
     }
 
     [Fact]
-    public void AFailedCloudReadLeavesTheProfile()
+    public void AFailedCloudOpenOrReadLeavesTheProfile()
     {
         Play.Launch();
         SavedData mine = Play.Save;
         GPGHelper.Instance.LoadCallback(SavedGameRequestStatus.AuthenticationError, PlayerData.Instance.ProfileToByteArray());
+        Assert.Same(mine, Play.Save);
+        foreach (bool load in new[] { true, false })
+        {
+            GPGHelper.Instance.IsLoad = load;
+            GPGHelper.Instance.SavedGameOpened(SavedGameRequestStatus.AuthenticationError, null);
+        }
         Assert.Same(mine, Play.Save);
     }
 }

@@ -132,7 +132,8 @@ public class JobTests
         Play.Do("press UnCrouch", "press MovePlayerRight", "wait 1");
         Assert.Equal(x + 3f, player.position.x, 2);
         Play.Reach(3);
-        Play.Do("touch Player Groundparent3");
+        Play.Do("touch Player Ground3", "touch Player Groundparent3", "untouch Player Ground3", "press JumpPlayer7");
+        Assert.True(player.GetComponent<Animator>().GetBool("IsJumping"));
         Assert.Same(Play.Find("Seat3").transform, player.parent);
         Play.Do("untouch Player Groundparent3");
         Assert.Same(Play.Find("PlayerParent").transform, player.parent);
@@ -427,7 +428,8 @@ public class JobTests
         Assert.Equal(1, Play.Save.deathInStage[0]);
         File.WriteAllBytes(saved, Play.Bytes(new List<string> { "not a profile" }));
         GameHost.Start();
-        Assert.Contains("SerializationException: Unexpected type in saved data", Play.Logged("wait 1"));
+        Assert.DoesNotContain("Exception", Play.Logged("wait 5", "press Openit", "wait 1", "quit"));
+        Assert.Equal(0, Play.Save.GetAllDeaths());
     }
 
     [Fact]
