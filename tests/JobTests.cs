@@ -10,21 +10,36 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One short test for each job of the game (../shared/JOBS.md), run from the host as a player runs it.
+/// One short test for each job of the game, run from the host as a player runs it.
 /// </summary>
 public class JobTests
 {
-    static string Text(string name) => Play.Get<Text>(name).text;
-    static Vector3 At(string name) => Play.Find(name).transform.position;
-    static Vector3 Local(string name) => Play.Find(name).transform.localPosition;
-    static bool On(string name) => Play.Find(name).activeInHierarchy;
+    static string Text(string name)
+    {
+        return Play.Get<Text>(name).text;
+    }
+    static Vector3 At(string name)
+    {
+        return Play.Find(name).transform.position;
+    }
+    static Vector3 Local(string name)
+    {
+        return Play.Find(name).transform.localPosition;
+    }
+    static bool On(string name)
+    {
+        return Play.Find(name).activeInHierarchy;
+    }
     static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.Equal(expected.x, actual.x, 2);
         Assert.Equal(expected.y, actual.y, 2);
     }
 
-    static long Score(string board) => PlayGamesPlatform.Instance.scores[board];
+    static long Score(string board)
+    {
+        return PlayGamesPlatform.Instance.scores[board];
+    }
 
     [Fact]
     public void LaunchGoesThroughTheLoadingSceneToTheGameScene()

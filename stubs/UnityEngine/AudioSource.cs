@@ -42,12 +42,12 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { return playing && clip is not null && (looping || EngineLoop.unscaledTime - started < clip.length); }
+            get { return playing && !ReferenceEquals(clip, null) && (looping || EngineLoop.unscaledTime - started < clip.length); }
         }
 
         public void Play()
         {
-            playing = clip is not null;
+            playing = !ReferenceEquals(clip, null);
             started = EngineLoop.unscaledTime;
         }
 

@@ -15,9 +15,9 @@ namespace UnityEngine
                     return;
                 }
                 on = value;
-                if (this is MonoBehaviour m)
+                if (this is MonoBehaviour)
                 {
-                    m.Sync();
+                    ((MonoBehaviour)this).Sync();
                 }
             }
         }

@@ -38,7 +38,8 @@ namespace UnityEngine
 
         internal override void Kill(bool messages)
         {
-            if (this is MonoBehaviour m && m.running)
+            MonoBehaviour m = this as MonoBehaviour;
+            if (!ReferenceEquals(m, null) && m.running)
             {
                 m.running = false;
                 EngineLoop.Call(m, "OnDisable");

@@ -107,9 +107,9 @@ namespace UnityEngine
             {
                 foreach (Component c in go.components)
                 {
-                    if (c is MonoBehaviour m)
+                    if (c is MonoBehaviour)
                     {
-                        scripts.Add(m);
+                        scripts.Add((MonoBehaviour)c);
                     }
                 }
             }

@@ -48,7 +48,7 @@ namespace UnityEngine
 
         public bool activeInHierarchy
         {
-            get { return activeSelf && !destroyed && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); }
+            get { return activeSelf && !destroyed && (ReferenceEquals(transform.parent, null) || transform.parent.gameObject.activeInHierarchy); }
         }
 
         public void SetActive(bool value)
@@ -76,9 +76,9 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
-            if (c is MonoBehaviour m)
+            if (c is MonoBehaviour)
             {
-                m.Sync();
+                ((MonoBehaviour)c).Sync();
             }
             return c;
         }
@@ -117,9 +117,9 @@ namespace UnityEngine
         {
             foreach (Component c in components.ToArray())
             {
-                if (c is MonoBehaviour m)
+                if (c is MonoBehaviour)
                 {
-                    m.Sync();
+                    ((MonoBehaviour)c).Sync();
                 }
             }
             foreach (Transform child in transform.children.ToArray())
@@ -138,7 +138,7 @@ namespace UnityEngine
             {
                 SendDestroyMessages();
             }
-            if (transform.parent is not null)
+            if (!ReferenceEquals(transform.parent, null))
             {
                 transform.parent.children.Remove(transform);
             }
@@ -149,7 +149,8 @@ namespace UnityEngine
         {
             foreach (Component c in components.ToArray())
             {
-                if (c is MonoBehaviour m && m.running)
+                MonoBehaviour m = c as MonoBehaviour;
+                if (!ReferenceEquals(m, null) && m.running)
                 {
                     m.running = false;
                     EngineLoop.Call(m, "OnDisable");

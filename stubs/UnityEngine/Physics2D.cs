@@ -50,7 +50,7 @@ namespace UnityEngine
         {
             Collider2D ca = FirstEnabled(a);
             Collider2D cb = FirstEnabled(b);
-            if (ca is null || cb is null || !a.activeInHierarchy || !b.activeInHierarchy
+            if (ReferenceEquals(ca, null) || ReferenceEquals(cb, null) || !a.activeInHierarchy || !b.activeInHierarchy
                 || ignoredPairs.Contains((ca, cb)) || ignoredLayers.Contains((Math.Min(a.layer, b.layer), Math.Max(a.layer, b.layer))))
             {
                 return;

@@ -37,7 +37,7 @@ namespace UnityEngine
                 dead = true;
                 return;
             }
-            at = body.Current is WaitForSeconds w ? EngineLoop.time + w.seconds : 0;
+            at = body.Current is WaitForSeconds ? EngineLoop.time + ((WaitForSeconds)body.Current).seconds : 0;
         }
     }
 }

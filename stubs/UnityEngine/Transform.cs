@@ -17,14 +17,14 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get { return up is null ? localPosition : up.position + localPosition; }
-            set { localPosition = up is null ? value : value - up.position; }
+            get { return ReferenceEquals(up, null) ? localPosition : up.position + localPosition; }
+            set { localPosition = ReferenceEquals(up, null) ? value : value - up.position; }
         }
 
         public Quaternion rotation
         {
-            get { return up is null ? localRotation : Quaternion.Euler(up.rotation.eulerAngles + localRotation.eulerAngles); }
-            set { localRotation = up is null ? value : Quaternion.Euler(value.eulerAngles - up.rotation.eulerAngles); }
+            get { return ReferenceEquals(up, null) ? localRotation : Quaternion.Euler(up.rotation.eulerAngles + localRotation.eulerAngles); }
+            set { localRotation = ReferenceEquals(up, null) ? value : Quaternion.Euler(value.eulerAngles - up.rotation.eulerAngles); }
         }
 
         public Vector3 eulerAngles
@@ -52,7 +52,7 @@ namespace UnityEngine
 
         internal Transform Root
         {
-            get { return up is null ? this : up.Root; }
+            get { return ReferenceEquals(up, null) ? this : up.Root; }
         }
 
         public void SetParent(Transform parent)
@@ -65,12 +65,12 @@ namespace UnityEngine
         {
             Vector3 world = position;
             Quaternion turn = rotation;
-            if (up is not null)
+            if (!ReferenceEquals(up, null))
             {
                 up.children.Remove(this);
             }
             up = parent;
-            if (up is not null)
+            if (!ReferenceEquals(up, null))
             {
                 up.children.Add(this);
             }

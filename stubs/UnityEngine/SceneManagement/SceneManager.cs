@@ -126,9 +126,9 @@ namespace UnityEngine.SceneManagement
                 {
                     foreach (Component c in go.components.ToArray())
                     {
-                        if (c is MonoBehaviour m)
+                        if (c is MonoBehaviour)
                         {
-                            m.Sync();
+                            ((MonoBehaviour)c).Sync();
                         }
                     }
                 }
@@ -139,7 +139,7 @@ namespace UnityEngine.SceneManagement
         {
             foreach (GameObject go in EngineLoop.objects.ToArray())
             {
-                if (go.transform.parent is null && !go.keep && match(go))
+                if (ReferenceEquals(go.transform.parent, null) && !go.keep && match(go))
                 {
                     go.Kill(true);
                 }

@@ -11,7 +11,7 @@ namespace UnityEngine.UI
             {
                 return false;
             }
-            for (Transform t = transform; t is not null; t = t.parent)
+            for (Transform t = transform; !ReferenceEquals(t, null); t = t.parent)
             {
                 foreach (CanvasGroup g in t.GetComponents<CanvasGroup>())
                 {
