@@ -809,16 +809,16 @@ public class GameplayController : MonoBehaviour
 
         foreach(Transform t in liveButtonParents)
         {
-            foreach(Transform ttt in t)
+            foreach(Transform child in t)
             {
-                Destroy(ttt.gameObject);
+                Destroy(child.gameObject);
             }
         }
         foreach(Transform t in liveButtonParents)
         {
             for (int i = 0; i < CalculateHowManyLive(); i++)
             {
-                GameObject live = Instantiate(livePrefab, t);
+                Instantiate(livePrefab, t);
             }
         }
 
@@ -1467,9 +1467,9 @@ public class GameplayController : MonoBehaviour
         musicObject.clip = eerieScare;
         musicObject.Play();
 
-        foreach (GameObject os in endHorrorTiles)
+        foreach (GameObject tile in endHorrorTiles)
         {
-            os.SetActive(true);
+            tile.SetActive(true);
         }
     }
 

@@ -25,9 +25,9 @@ public class LightTrigger : MonoBehaviour {
     void Awake () {
 
         allSpriteAffected = new List<SpriteRenderer>();
-        foreach (Transform stuffs in affectedStages)
+        foreach (Transform stage in affectedStages)
         {
-            Tracer.TraceSpritePart(allSpriteAffected, stuffs);
+            Tracer.TraceSpritePart(allSpriteAffected, stage);
         }
     }
 
@@ -56,9 +56,9 @@ public class LightTrigger : MonoBehaviour {
         }
         try
         {
-            foreach (SpriteMask allMask in currentAvailableMask)
+            foreach (SpriteMask mask in currentAvailableMask)
             {
-                allMask.enabled = false;
+                mask.enabled = false;
             }
             // An out-of-range maskActiveID throws; the catch then enables mask 0 instead.
             currentAvailableMask[maskActiveID].enabled = true;
@@ -89,9 +89,9 @@ public class LightTrigger : MonoBehaviour {
     /// </summary>
     public void RestoreLight()
     {
-        foreach (SpriteMask allMask in currentAvailableMask)
+        foreach (SpriteMask mask in currentAvailableMask)
         {
-            allMask.enabled = false;
+            mask.enabled = false;
         }
     }
 

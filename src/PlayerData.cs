@@ -140,8 +140,7 @@ public class PlayerData : MonoBehaviour {
 
             return SavedDataGPG;
         } else {
-            SavedData sd = new SavedData();
-            return sd;
+            return new SavedData();
         }
     }
 
@@ -264,19 +263,19 @@ public class SavedData {
         PlayerData.Instance.SavePlayerProfile();
     }
     public System.TimeSpan GetTimeFormattedNoConvert() {
-        float T = 0;
+        float total = 0;
         foreach (float time in timeInStage) {
-            T += time;
+            total += time;
         }
         // Summed as float seconds. Example: 90.5 + 30 gives 00:02:00.5.
-        return System.TimeSpan.FromSeconds(T);
+        return System.TimeSpan.FromSeconds(total);
     }
     public int GetAllDeaths() {
-        int T = 0;
+        int total = 0;
         foreach (int death in deathInStage) {
-            T += death;
+            total += death;
         }
-        return T;
+        return total;
     }
     public void DoPurchase() {
         isPurchasing = true;

@@ -95,17 +95,16 @@ public class PlayerPersistntData : MonoBehaviour {
         sessionDeaths[stageID]++;
     }
     public void reportToUnityAnalytics () {
-        Dictionary<string, object> dConvert = new Dictionary<string, object>();
-        List<int> deaths = sessionDeaths;
-        for (int i = 0; i < deaths.Count; i++) {
-            if (deaths[i] > 0) {
+        Dictionary<string, object> eventData = new Dictionary<string, object>();
+        for (int i = 0; i < sessionDeaths.Count; i++) {
+            if (sessionDeaths[i] > 0) {
                 // Only stages with deaths are sent, keyed by their index.
-                dConvert.Add("Stage Deaths : " + i, deaths[i]);
+                eventData.Add("Stage Deaths : " + i, sessionDeaths[i]);
             }
         }
-        dConvert.Add("Play Session : ", timePlayed);
+        eventData.Add("Play Session : ", timePlayed);
         try {
-            Analytics.CustomEvent("Game Over Total Death Data", dConvert);
+            Analytics.CustomEvent("Game Over Total Death Data", eventData);
         } catch (System.Exception E) {
             Debug.Log(E.Message);
         }

@@ -293,9 +293,9 @@ public static class Tracer
     /// Particles use Play and Stop, not enabled; Stop halts emission and lets live particles fade
     /// out, children included.
     /// </summary>
-    public static void ActivateParticle(List<ParticleSystem> allRB, bool modifier)
+    public static void ActivateParticle(List<ParticleSystem> allParticle, bool modifier)
     {
-        foreach (var k in allRB)
+        foreach (var k in allParticle)
         {
             if (modifier)
             {
